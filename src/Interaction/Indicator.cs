@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+namespace FenveRen.Core.Interaction
+{
+    /// <summary>
+    /// Indicator prefab with placement relative to the interactable.
+    /// </summary>
+    [Serializable]
+    public class Indicator
+    {
+        public GameObject prefab;
+        public Vector3 position = new Vector3(0.0f, 0.0f, 0.0f);
+        /// <summary>
+        /// Euler angles in degrees.
+        /// </summary>
+        public Vector3 rotation = new Vector3(0.0f, 0.0f, 0.0f);
+    }
+}

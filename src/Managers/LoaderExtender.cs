@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace FenveRen.Core.Managers
+{
+    public class LoaderExtender : MonoBehaviour
+    {
+        public Loader loader;
+        public List<GameObject> systems;
+
+        protected GameObject loaderObject;
+
+        // Start is called before the first frame update
+        private void Start()
+        {
+            loaderObject = Instantiate(loader.gameObject);
+
+            // Extra systems are added after the loader's own list, under the same parent
+            // container.
+            loader.Load();
+
+            foreach (var system in systems)
+            {
+                loader.AddSystem(system);
+            }
+        }
+    }
+}
