@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FenveRen.Audio.Schemes;
 using FenveRen.Core.Flow;
 using FenveRen.Core.Managers;
 

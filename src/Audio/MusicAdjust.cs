@@ -1,5 +1,4 @@
 using UnityEngine;
-using FenveRen.Audio.Schemes;
 using FenveRen.Core.Flow;
 using FenveRen.Core.Managers;
 

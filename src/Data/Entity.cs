@@ -14,6 +14,8 @@ namespace FenveRen.Core.Data {
 	public class Entity : Model {
 
 		public UpdatedValueEvent onUpdateValue = new UpdatedValueEvent();
+		public UnityEngine.Events.UnityEvent<int> onAddMoney = new UnityEngine.Events.UnityEvent<int>();
+		public UnityEngine.Events.UnityEvent onAddCollectable = new UnityEngine.Events.UnityEvent();
 		public List<BaseStat> stats = new List<BaseStat>();
 		/// <summary>
 		/// Assigns the same list object, so both entities share and mutate one stats list

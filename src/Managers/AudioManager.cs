@@ -147,7 +147,8 @@ namespace FenveRen.Core.Managers
 		/// </summary>
 		public void StopAll()
         {
-			mainSource.Stop();
+			musicSource.Stop();
+			effectsSource.Stop();
 		}
 	}
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Tween = FenveRen.Core.Utility.Tween;
 
 namespace FenveRen.Core.Managers
 {

@@ -74,6 +74,11 @@ namespace FenveRen.Core.Schemes
 		public void InitScheme(GameObject schemePrefab)
         {
 			Reset();
+			if (schemePrefab != null)
+            {
+				schemeObject = Instantiate(schemePrefab);
+				scheme = schemeObject.GetComponent<Scheme>();
+            }
 		}
 
 		/// <summary>
@@ -83,7 +88,7 @@ namespace FenveRen.Core.Schemes
         {
             if (schemeObject != null)
             {
-				Destroy(scheme);
+				Destroy(schemeObject);
 				scheme.Unload();
 				scheme = null;
 			}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace FenveRen.Core.Data {
+	public interface IGetSprite {
+		Sprite GetSprite();
+	}
+}

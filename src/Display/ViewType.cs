@@ -1,0 +1,3 @@
+namespace FenveRen.Core.Display {
+	public enum ViewType { FirstPerson, ThirdPerson }
+}

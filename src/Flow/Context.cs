@@ -1,0 +1,3 @@
+namespace FenveRen.Core.Flow {
+	public enum Context { Scene, Level }
+}

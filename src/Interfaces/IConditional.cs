@@ -1,0 +1,5 @@
+namespace FenveRen.Core.Interfaces {
+	public interface IConditional {
+		bool CheckForCondition();
+	}
+}

@@ -1,0 +1,8 @@
+namespace FenveRen.Core.Items
+{
+    public enum CollectableType
+    {
+        Coin,
+        Experience
+    }
+}

@@ -1,0 +1,55 @@
+using FenveRen.Core.Data;
+using UnityEngine;
+
+namespace FenveRen.Core.Managers
+{
+    /// <summary>
+    /// Spawns the player in Awake and joins its data's money and collectable events to its stats.
+    /// </summary>
+    public class PlayerManager : MonoBehaviour
+    {
+        public string playerTag = "Player";
+        public GameObject playerPrefab;
+        public Player playerData;
+
+        private GameObject player;
+
+        private void Awake()
+        {
+            player = Instantiate(playerPrefab);
+            player.tag = playerTag;
+
+            playerData.onAddMoney.AddListener(value => playerData.IncreaseStat("Money", value));
+            playerData.onAddCollectable.AddListener(() => playerData.IncreaseStat("Collectables", 1));
+        }
+
+        public GameObject GetPlayer()
+        {
+            return player;
+        }
+
+        /// <summary>
+        /// A direct child of the player, found by name.
+        /// </summary>
+        public GameObject GetContainer(string name)
+        {
+            return player.transform.Find(name).gameObject;
+        }
+
+        public Player GetEntity()
+        {
+            return playerData;
+        }
+
+        /// <summary>
+        /// The last id given is kept in PlayerPrefs, so ids stay new across sessions.
+        /// </summary>
+        public int GetId()
+        {
+            var id = PlayerPrefs.GetInt("LastPlayerId") + 1;
+            PlayerPrefs.SetInt("LastPlayerId", id);
+
+            return id;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace FenveRen.Core.Notifications
+{
+	public interface INotify
+	{
+		void Notify();
+
+		Sprite GetIcon();
+	}
+}

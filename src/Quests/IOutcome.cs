@@ -1,0 +1,9 @@
+namespace FenveRen.Core.Quests
+{
+	public interface IOutcome
+	{
+		void Reward();
+
+		void Punish();
+	}
+}

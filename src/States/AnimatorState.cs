@@ -1,0 +1,6 @@
+namespace FenveRen.Core.States {
+	public enum AnimatorState {
+		// The value is the Attack state's hash in the player's Animator.
+		Attack = 1080829965
+	}
+}

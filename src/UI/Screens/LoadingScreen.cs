@@ -1,0 +1,6 @@
+namespace FenveRen.Core.UI.Screens
+{
+	public class LoadingScreen : Screen
+	{
+	}
+}
