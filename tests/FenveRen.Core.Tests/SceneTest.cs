@@ -59,11 +59,11 @@ namespace FenveRen.Core.Tests
 		protected static GameObject PlayerModule(float x = 0f)
 		{
 			GameObject player = Prefab("Player");
-			player.transform.position = new Vector3(x, 0, 0);
 			player.AddComponent<NavMeshAgent>();
 			player.AddComponent<Animator>();
 			player.AddComponent<SphereCollider>();
 			Child(player, "Marker");
+			player.transform.position = new Vector3(x, 0, 0);
 			var data = ScriptableObject.CreateInstance<Player>();
 			data.stats = new List<BaseStat> { new BaseStat { name = "Money" }, new BaseStat { name = "Collectables" } };
 			return Module<PlayerManager>(m => { m.playerPrefab = player; m.playerData = data; });
