@@ -49,7 +49,8 @@ namespace FenveRen.Core.Tests
 		protected static GameObject Module<T>(Action<T> setup = null) where T : Component
 		{
 			GameObject module = Prefab(typeof(T).Name);
-			setup?.Invoke(module.AddComponent<T>());
+			T component = module.AddComponent<T>();
+			setup?.Invoke(component);
 			return module;
 		}
 
