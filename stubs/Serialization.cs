@@ -12,7 +12,7 @@ namespace UnityEngine
 {
 	internal static class Copier
 	{
-		static Type ListElement(Type type)
+		internal static Type ListElement(Type type)
 		{
 			if (type.IsArray) return type.GetElementType();
 			return type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
@@ -24,6 +24,16 @@ namespace UnityEngine
 			if (element != null) return Serializable(element);
 			return type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type)
 				|| typeof(UnityEventBase).IsAssignableFrom(type) || type.IsDefined(typeof(SerializableAttribute), false) && type.Namespace?.StartsWith("System") != true;
+		}
+
+		internal static IList NewList(Type type, object[] items)
+		{
+			IList list = type.IsArray ? Array.CreateInstance(type.GetElementType(), items.Length) : (IList)Activator.CreateInstance(type);
+			for (int i = 0; i < items.Length; i++)
+			{
+				if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
+			}
+			return list;
 		}
 
 		// The fields Unity serializes: public or [SerializeField], of a serializable type.
@@ -82,15 +92,7 @@ namespace UnityEngine
 			if (value == null || value is string || value.GetType().IsValueType) return value;
 			if (value is Object obj) return map.TryGetValue(obj, out object mapped) ? mapped : obj;
 			if (value is UnityEventBase unityEvent) return unityEvent.Copy();
-			if (value is IList list)
-			{
-				IList copy = value is Array ? Array.CreateInstance(ListElement(value.GetType()), list.Count) : (IList)Activator.CreateInstance(value.GetType());
-				for (int i = 0; i < list.Count; i++)
-				{
-					if (value is Array) copy[i] = CopyValue(list[i], map); else copy.Add(CopyValue(list[i], map));
-				}
-				return copy;
-			}
+			if (value is IList list) return NewList(value.GetType(), list.Cast<object>().Select(item => CopyValue(item, map)).ToArray());
 			object instance = Activator.CreateInstance(value.GetType());
 			CopyFields(value, instance, map);
 			return instance;
@@ -150,17 +152,7 @@ namespace UnityEngine
 			if (typeof(Object).IsAssignableFrom(type)) return Object.live.TryGetValue(node.GetValue<int>(), out Object obj) ? obj : null;
 			if (type.IsEnum) return Enum.ToObject(type, node.GetValue<long>());
 			if (type == typeof(string) || type.IsPrimitive) return node.Deserialize(type);
-			if (node is JsonArray array)
-			{
-				Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
-				object[] items = array.Select(n => Read(n, element, null)).ToArray();
-				IList list = type.IsArray ? Array.CreateInstance(element, items.Length) : (IList)Activator.CreateInstance(type);
-				for (int i = 0; i < items.Length; i++)
-				{
-					if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
-				}
-				return list;
-			}
+			if (node is JsonArray array) return Copier.NewList(type, array.Select(n => Read(n, Copier.ListElement(type), null)).ToArray());
 			object result = existing ?? Activator.CreateInstance(type);
 			ReadFields(node.AsObject(), result);
 			return result;
