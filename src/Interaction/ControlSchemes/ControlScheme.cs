@@ -1,3 +1,4 @@
+using FenveRen.Core.Utility;
 using UnityEngine;
 using UnityEngine.AI;
 
@@ -10,9 +11,7 @@ namespace FenveRen.Core.Interaction.ControlSchemes
     {
         public virtual bool IsMoving()
         {
-            var agent = GetComponent<NavMeshAgent>();
-
-            return agent.remainingDistance > agent.stoppingDistance;
+            return !NavigationHelper.HasReachedDestination(GetComponent<NavMeshAgent>());
         }
 
         /// <summary>
