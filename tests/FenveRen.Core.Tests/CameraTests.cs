@@ -7,11 +7,6 @@ namespace FenveRen.Core.Tests
 {
 	public class CameraTests : SceneTest
 	{
-		static void Near(Vector3 expected, Vector3 actual)
-		{
-			Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
-		}
-
 		static void Fingers(params Touch[] touches)
 		{
 			Host.SetTouches(touches);

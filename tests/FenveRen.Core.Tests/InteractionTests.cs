@@ -64,11 +64,6 @@ namespace FenveRen.Core.Tests
 			screen.Next();
 		}
 
-		static void Near(Vector3 expected, Vector3 actual)
-		{
-			Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
-		}
-
 		[Fact]
 		public void PlayerNearAnNpcSeesTheMarkerAndTalksWithAction()
 		{

@@ -54,6 +54,11 @@ namespace FenveRen.Core.Tests
 			return module;
 		}
 
+		protected static void Near(Vector3 expected, Vector3 actual)
+		{
+			Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
+		}
+
 		protected static AudioClip Clip(string name, float seconds = 1f) { return AudioClip.Create(name, (int)(seconds * 100), 1, 100, false); }
 
 		// The player prefab (agent, animator, collider, "Marker" child) and its data with two stats.
