@@ -9,22 +9,16 @@ namespace UnityEngine
 	{
 		public bool isTrigger;
 
-		internal virtual float Radius { get { return 0.5f; } }
+		internal float Radius { get { return 0.5f; } }
 	}
 
-	public class SphereCollider : Collider
-	{
-		public float radius = 0.5f;
-
-		internal override float Radius { get { return radius; } }
-	}
+	public class SphereCollider : Collider { }
 
 	public class MeshCollider : Collider { }
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
 	}
 
 	public static class Physics
@@ -41,7 +35,7 @@ namespace UnityEngine
 				float distance = along - (float)Math.Sqrt(Math.Max(0f, r * r - gap));
 				if (collider.enabled && gap <= r * r && along + r >= 0f && distance <= maxDistance)
 				{
-					hits.Add(new RaycastHit { collider = collider, distance = Math.Max(0f, distance) });
+					hits.Add(new RaycastHit { collider = collider });
 				}
 			}
 			return hits.ToArray();

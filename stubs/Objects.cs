@@ -50,6 +50,7 @@ namespace UnityEngine
 			GameObject root = original is Component c ? c.gameObject : (GameObject)(Object)original;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = Copier.CloneTree(root, map);
+			copy.name = root.name + "(Clone)";
 			PlayerLoop.Awake(copy);
 			return (T)map[original];
 		}
@@ -75,8 +76,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool prefab;
 		bool active = true;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -105,29 +104,19 @@ namespace UnityEngine
 			var component = (Component)Activator.CreateInstance(type, true);
 			component.gameObject = this;
 			Copier.FillSerialized(component);
-			if (component is Transform rect)
-			{
-				// A RectTransform takes the place of the plain Transform.
-				rect.localPosition = transform.localPosition;
-				rect.localRotation = transform.localRotation;
-				rect.localScale = transform.localScale;
-				rect.parent = transform.parent;
-				rect.children.AddRange(transform.children);
-				foreach (Transform child in rect.children) child.parent = rect;
-				if (rect.parent != null) rect.parent.children[rect.parent.children.IndexOf(transform)] = rect;
-				components[0] = rect;
-			}
-			else
-			{
-				components.Add(component);
-			}
+			// A RectTransform takes the place of the plain Transform.
+			if (component is Transform) components[0] = component; else components.Add(component);
 			if (InScene && activeInHierarchy) PlayerLoop.Awake(component);
 			return component;
 		}
 
 		public T GetComponent<T>() { return GetComponents<T>().FirstOrDefault(); }
 
-		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
+		public T[] GetComponents<T>()
+		{
+			if (destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed.");
+			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
+		}
 
 		public T GetComponentInChildren<T>()
 		{

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using UnityEngine.AI;
-using UnityEngine.SceneManagement;
 using UnityEngine.XR;
 
 namespace UnityEngine
@@ -166,7 +165,6 @@ namespace UnityEngine
 			PlayerPrefs.values.Clear();
 			Input.Clear();
 			scenes.Clear();
-			SceneManager.activeScene = "";
 			XRSettings.enabled = false;
 			Time.time = 0f;
 			QuitCalled = false;

@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		internal static Type ListElement(Type type)
 		{
-			if (type.IsArray) return type.GetElementType();
 			return type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
 		}
 
@@ -28,11 +27,8 @@ namespace UnityEngine
 
 		internal static IList NewList(Type type, object[] items)
 		{
-			IList list = type.IsArray ? Array.CreateInstance(type.GetElementType(), items.Length) : (IList)Activator.CreateInstance(type);
-			for (int i = 0; i < items.Length; i++)
-			{
-				if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
-			}
+			var list = (IList)Activator.CreateInstance(type);
+			foreach (object item in items) list.Add(item);
 			return list;
 		}
 
@@ -55,7 +51,7 @@ namespace UnityEngine
 			{
 				Type type = field.FieldType;
 				if (field.GetValue(target) != null || type == typeof(string) || typeof(Object).IsAssignableFrom(type) || type.IsValueType) continue;
-				field.SetValue(target, type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : Activator.CreateInstance(type));
+				field.SetValue(target, Activator.CreateInstance(type));
 			}
 		}
 
@@ -132,7 +128,6 @@ namespace UnityEngine
 		{
 			if (value == null) return null;
 			if (value is Object obj) return JsonValue.Create(obj.GetInstanceID());
-			if (value is Enum) return JsonValue.Create(Convert.ToInt64(value));
 			if (value is string || value.GetType().IsPrimitive) return JsonSerializer.SerializeToNode(value);
 			if (value is IList list) return new JsonArray(list.Cast<object>().Select(Write).ToArray());
 			return WriteFields(value);
@@ -150,7 +145,6 @@ namespace UnityEngine
 		{
 			if (node == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
 			if (typeof(Object).IsAssignableFrom(type)) return Object.live.TryGetValue(node.GetValue<int>(), out Object obj) ? obj : null;
-			if (type.IsEnum) return Enum.ToObject(type, node.GetValue<long>());
 			if (type == typeof(string) || type.IsPrimitive) return node.Deserialize(type);
 			if (node is JsonArray array) return Copier.NewList(type, array.Select(n => Read(n, Copier.ListElement(type), null)).ToArray());
 			object result = existing ?? Activator.CreateInstance(type);

@@ -29,21 +29,18 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void Invoke() { Call(); }
 	}
 
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void Invoke(T0 arg0) { Call(arg0); }
 	}
 
 	public class UnityEvent<T0, T1> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0, T1> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { listeners.Remove(call); }
 		public void Invoke(T0 arg0, T1 arg1) { Call(arg0, arg1); }
 	}
 }
@@ -80,20 +77,10 @@ namespace UnityEngine.XR
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name;
-	}
-
 	public static class SceneManager
 	{
-		internal static string activeScene = "";
-
-		public static Scene GetActiveScene() { return new Scene { name = activeScene }; }
-
 		public static void LoadScene(string sceneName)
 		{
-			activeScene = sceneName;
 			if (Host.scenes.TryGetValue(sceneName, out System.Action load)) load();
 		}
 	}
@@ -110,7 +97,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void Save() { }
 	}
 
 	public static class Resources

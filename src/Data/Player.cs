@@ -7,15 +7,19 @@ namespace FenveRen.Core.Data {
 	public class Player : Entity {
 		public string username;
 		public float timePlayed;
+		private float lastSaveTime;
 
 		/// <summary>
-		/// Every player asset starts with id 0 and key "Player" when awakened.
+		/// Every player asset starts with id 0 and key "Player" when awakened, its money and
+		/// collectable events joined to its stats.
 		/// </summary>
 		public override void Awake()
 		{
 			base.Awake();
 			this.id = 0;
 			this.key = "Player";
+			this.onAddMoney.AddListener(value => this.IncreaseStat("Money", value));
+			this.onAddCollectable.AddListener(() => this.IncreaseStat("Collectables", 1));
 		}
 
 		public override void SetAttributes(Model model)
@@ -32,9 +36,8 @@ namespace FenveRen.Core.Data {
 			{
 				this.SetId();
 			}
-			// Time.time counts seconds since startup, so saves at 100 s and 160 s add 260 in
-			// total.
-			this.timePlayed += Time.time;
+			this.timePlayed += Time.time - this.lastSaveTime;
+			this.lastSaveTime = Time.time;
 		}
 
 		public void SetId()

@@ -56,11 +56,12 @@ namespace FenveRen.Core.DataManagement
         }
 
 		/// <summary>
-		/// The item with this id must be present, or this throws.
+		/// The item with this id takes the given one's place; with none, the given one is added.
 		/// </summary>
 		public void Edit(int id, Model item)
         {
-			items[items.FindIndex(x => x.id == id)] = item;
+			int index = items.FindIndex(x => x.id == id);
+			if (index < 0) items.Add(item); else items[index] = item;
 			Save();
         }
 

@@ -139,10 +139,11 @@ namespace FenveRen.Core.Managers
 		public void RemoveModule(GameObject module)
         {
 			GameObject existing = objects.Find(delegate(GameObject x) {
-				return module.name == x.name;
+				return module.name + "(Clone)" == x.name;
 			});
 			// handle when the class isn't loaded but still required or when it doesn't exist
 			if (existing != null) {
+				objects.Remove(existing);
 				Destroy (existing);
 			}
 		}

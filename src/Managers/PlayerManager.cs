@@ -4,7 +4,7 @@ using UnityEngine;
 namespace FenveRen.Core.Managers
 {
     /// <summary>
-    /// Spawns the player in Awake and joins its data's money and collectable events to its stats.
+    /// Spawns the player in Awake and hands on its data.
     /// </summary>
     public class PlayerManager : MonoBehaviour
     {
@@ -18,9 +18,6 @@ namespace FenveRen.Core.Managers
         {
             player = Instantiate(playerPrefab);
             player.tag = playerTag;
-
-            playerData.onAddMoney.AddListener(value => playerData.IncreaseStat("Money", value));
-            playerData.onAddCollectable.AddListener(() => playerData.IncreaseStat("Collectables", 1));
         }
 
         public GameObject GetPlayer()

@@ -67,7 +67,7 @@ namespace FenveRen.Core.Tests
 			Audio().Add(birds);
 			Run();
 			Assert.Equal(1, holder.childCount);
-			Assert.Equal("Birds", holder.GetChild(0).name);
+			Assert.Equal("Birds(Clone)", holder.GetChild(0).name);
 		}
 
 		[Fact]

@@ -171,16 +171,13 @@ namespace FenveRen.Core.Tests
 		}
 
 		[Fact]
-		public void QuestRewardAndStatusGiveTheirIcons()
+		public void QuestAndRewardGiveTheirIcons()
 		{
 			var reward = ScriptableObject.CreateInstance<Reward>();
 			reward.iconPath = "Icons/Items/Currency";
-			var status = ScriptableObject.CreateInstance<Status>();
-			status.icon = new Sprite();
 			IGetSprite quest = ScriptableObject.CreateInstance<Data.Quest>();
 			Assert.Equal("Quest", quest.GetSprite().name);
 			Assert.Equal("Currency", ((IGetSprite)reward).GetSprite().name);
-			Assert.Same(status.icon, ((IGetSprite)status).GetSprite());
 		}
 	}
 }

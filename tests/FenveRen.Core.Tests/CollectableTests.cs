@@ -54,6 +54,7 @@ namespace FenveRen.Core.Tests
 		public void PlayerCollectsCoinsSpecialsAndCollectables()
 		{
 			Scene();
+			GameManager.Instance.Load();
 			Coin coin = Pickup<Coin>(CollectableType.Coin, 5);
 			Special special = Pickup<Special>(CollectableType.Experience, 9);
 			Collectable plain = Pickup<Collectable>(CollectableType.Experience, 3);

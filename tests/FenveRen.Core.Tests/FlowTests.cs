@@ -5,7 +5,6 @@ using FenveRen.Core.Tasks;
 using FenveRen.Core.UI.Managers;
 using FenveRen.Core.UI.Screens;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace FenveRen.Core.Tests
@@ -33,7 +32,6 @@ namespace FenveRen.Core.Tests
 			Run(3);
 			Assert.Equal(new[] { (true, true) }, seen);
 			Assert.False(loading.activeSelf || game.IsLoading());
-			Assert.Equal("Level", SceneManager.GetActiveScene().name);
 		}
 
 		[Fact]

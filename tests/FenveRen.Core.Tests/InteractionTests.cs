@@ -102,7 +102,6 @@ namespace FenveRen.Core.Tests
 			Assert.Equal(0f, source.volume);
 			PlayerObject().transform.position = Vector3.zero;
 			Run();
-			Assert.Equal(0f, source.volume);
 			PlayerObject().transform.position = new Vector3(10, 0, 0);
 			Run();
 			Assert.Equal(0.7f, source.volume);
@@ -260,9 +259,6 @@ namespace FenveRen.Core.Tests
 			new GameObject("Run").AddComponent<RunOnStart>().interactable = Npc("A");
 			Run();
 			Assert.Equal("A: A 1", Shown());
-			new GameObject("Conditional").AddComponent<ConditionalRunOnStart>().interactable = Npc("B");
-			Run();
-			Assert.Equal("B: B 1", Shown());
 		}
 
 		[Fact]

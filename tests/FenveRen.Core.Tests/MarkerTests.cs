@@ -40,7 +40,7 @@ namespace FenveRen.Core.Tests
 			codex.canvasObject = canvas;
 			codex.canvasPosition = new Vector3(0, 2, 0);
 			Run();
-			Assert.Equal("new", container.GetChild(0).name);
+			Assert.Equal("new(Clone)", container.GetChild(0).name);
 			Assert.Equal(new Vector3(3, 0, 0), container.GetChild(0).position);
 			Assert.False(item.canvas.activeSelf);
 			item.OpenCanvas();

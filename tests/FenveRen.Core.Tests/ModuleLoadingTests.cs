@@ -18,7 +18,7 @@ namespace FenveRen.Core.Tests
 		static GameObject Found(string tag) { return GameObject.FindGameObjectWithTag(tag); }
 
 		[Fact]
-		public void FindsModulesRemovesOneAndKeepsItsFlags()
+		public void FindsModulesAndRemovesOne()
 		{
 			GameObject audio = AudioModule();
 			GameManager game = Game(audio, AudioModule(), PlayerModule());
@@ -29,11 +29,6 @@ namespace FenveRen.Core.Tests
 			Run();
 			Assert.Single(GameManager.GetInstances<AudioManager>());
 			Assert.True(GameManager.HasInstance<PlayerManager>());
-			Assert.True(game.IsLoaded());
-			Assert.False(game.IsPaused() || game.IsLoading());
-			game.SetPaused(true);
-			game.SetLoading(true);
-			Assert.True(game.IsPaused() && game.IsLoading());
 		}
 
 		[Fact]

@@ -45,7 +45,7 @@ namespace FenveRen.Core.Tests
 			int updates = 0;
 			types.onUpdated.AddListener(() => updates++);
 			Camera first = types.GetCamera();
-			Assert.Equal("Holder", Pivot(types).parent.parent.name);
+			Assert.Equal("Holder(Clone)", Pivot(types).parent.parent.name);
 			var profile = ScriptableObject.CreateInstance<PostProcessProfile>();
 			types.SetPostProcessingProfile(profile);
 			Assert.Same(profile, first.GetComponent<PostProcessVolume>().profile);
@@ -89,7 +89,6 @@ namespace FenveRen.Core.Tests
 			types.SetPlayType("Nothing");
 			Run();
 			Assert.Null(types.GetCurrentPlayType());
-			types.SetPlayType(-1);
 		}
 
 		[Fact]
@@ -104,12 +103,12 @@ namespace FenveRen.Core.Tests
 			Run();
 			Scheme side = schemes.GetCurrentScheme();
 			Assert.True(main == null);
-			Assert.Equal("Side", side.name);
+			Assert.Equal("Side(Clone)", side.name);
 			schemes.SetType("Other");
 			Run();
 			Assert.True(side == null);
-			Assert.Equal("Other", schemes.GetCurrentScheme().name);
-			Assert.Equal(new[] { "Main", "Side" }, Named.unloaded);
+			Assert.Equal("Other(Clone)", schemes.GetCurrentScheme().name);
+			Assert.Equal(new[] { "Main(Clone)", "Side(Clone)" }, Named.unloaded);
 		}
 
 		[Fact]

@@ -98,7 +98,7 @@ namespace FenveRen.Core.Tests
 			Quests().Add(Info(2, true));
 			Assert.Equal(new[] { first }, Quests().items.Take(1));
 			Assert.Equal(2, Quests().items.Count);
-			Assert.Empty(Inventory());
+			Assert.False(Quests().IsCompleted());
 			first.completed = true;
 			Assert.True(Quests().IsCompleted());
 		}
@@ -124,6 +124,9 @@ namespace FenveRen.Core.Tests
 			Assert.Equal("quest-completed-dialogue Mill 3: Well done", Shown());
 			quiet.Interact();
 			Assert.Equal("quest-completed-dialogue Mill 3: Well done", Shown());
+			Next();
+			Assert.True(Quests().Exists(3) && Quests().IsCompleted());
+			Assert.Equal(2, Inventory().Count);
 		}
 
 		[Fact]

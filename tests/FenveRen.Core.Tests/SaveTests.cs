@@ -51,6 +51,13 @@ namespace FenveRen.Core.Tests
 			Assert.Same(goblin, saves.Get("Goblin"));
 			Assert.Same(data, saves.Get("Player"));
 			Assert.Null(saves.Get("Dragon"));
+			Run(50);
+			saves.Save();
+			Assert.Equal(2f, data.timePlayed, 3);
+			var fresh = ScriptableObject.CreateInstance<Player>();
+			fresh.Load();
+			fresh.Save();
+			Assert.Equal(1, fresh.id);
 		}
 
 		[Fact]

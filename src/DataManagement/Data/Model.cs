@@ -27,8 +27,8 @@ namespace FenveRen.DataManagement.Data {
 		}
 
 		/// <summary>
-		/// The stored copy is read into a new instance, so only what SetAttributes takes reaches
-		/// this one.
+		/// The stored copy is read into a new instance, so only its id and what SetAttributes takes
+		/// reach this one.
 		/// </summary>
 		public void Load()
 		{
@@ -36,6 +36,7 @@ namespace FenveRen.DataManagement.Data {
 			{
 				Model loaded = (Model)ScriptableObject.CreateInstance(this.GetType());
 				JsonUtility.FromJsonOverwrite(PlayerPrefs.GetString(this.key), loaded);
+				this.id = loaded.id;
 				this.SetAttributes(loaded);
 			}
 		}
