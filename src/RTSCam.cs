@@ -119,7 +119,7 @@ public class RTSCam : MonoBehaviour
                     // over those for finger 1.
                     if (ZeroRightUpDown == true && OneLeftUpDown == false)
                     {
-                        if (transform.localRotation.y > rotationBoundY.x)
+                        if (Mathf.DeltaAngle(0f, transform.localRotation.eulerAngles.y) > rotationBoundY.x)
                         {
                             // The angle grows with the vertical gap between the fingers. For
                             // example, a 400 px gap at rotationSpeed 2 turns 2 × 400 / 800 = 1
@@ -130,21 +130,21 @@ public class RTSCam : MonoBehaviour
                     }
                     else if (ZeroRightUpDown == false && OneLeftUpDown == true)
                     {
-                        if (transform.localRotation.y < rotationBoundY.y)
+                        if (Mathf.DeltaAngle(0f, transform.localRotation.eulerAngles.y) < rotationBoundY.y)
                         {
                             transform.Rotate(Vector3.up * rotationSpeed * Mathf.Abs(oneTouch.position.y - zeroTouch.position.y) / 800, Space.World);
                         }
                     }
                     else if (ZeroLeftUpDown == true && OneRightUpDown == false)
                     {
-                        if (transform.localRotation.y < rotationBoundY.y)
+                        if (Mathf.DeltaAngle(0f, transform.localRotation.eulerAngles.y) < rotationBoundY.y)
                         {
                             transform.Rotate(Vector3.up * rotationSpeed * Mathf.Abs(oneTouch.position.y - zeroTouch.position.y) / 800 , Space.World);
                         }
                     }
                     else if (ZeroLeftUpDown == false && OneRightUpDown == true)
                     {
-                        if (transform.localRotation.y > rotationBoundY.x)
+                        if (Mathf.DeltaAngle(0f, transform.localRotation.eulerAngles.y) > rotationBoundY.x)
                         {
                             transform.Rotate(Vector3.down * rotationSpeed * Mathf.Abs(oneTouch.position.y - zeroTouch.position.y) / 800, Space.World);
                         }
@@ -153,8 +153,8 @@ public class RTSCam : MonoBehaviour
             }
         }
         // This runs before the Began checks below. That way, a new touch first clears the stale
-        // positions and then records fresh ones in the same frame.
-        if (Input.GetTouch(0).phase != TouchPhase.Moved)
+        // positions and then records fresh ones in the same frame. A finger held still keeps them.
+        if (Input.GetTouch(0).phase != TouchPhase.Moved && Input.GetTouch(0).phase != TouchPhase.Stationary)
         {
             fingerDownLeft = Vector2.zero;
             fingerUpLeft = Vector2.zero;

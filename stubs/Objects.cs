@@ -168,6 +168,8 @@ namespace UnityEngine
 			if (routine.MoveNext()) PlayerLoop.coroutines.Add(coroutine);
 			return coroutine;
 		}
+
+		public void StopAllCoroutines() { PlayerLoop.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
 	public class Coroutine

@@ -13,10 +13,11 @@ namespace UnityEngine.Events
 	{
 		protected List<Delegate> listeners = new List<Delegate>();
 
+		// Listeners added at run time are not serialized, so a copy starts without them.
 		internal UnityEventBase Copy()
 		{
 			var copy = (UnityEventBase)MemberwiseClone();
-			copy.listeners = new List<Delegate>(listeners);
+			copy.listeners = new List<Delegate>();
 			return copy;
 		}
 

@@ -107,6 +107,17 @@ namespace UnityEngine
 			return Euler(pitch, yaw, 0f);
 		}
 
+		// Degrees in 0..360, in Euler's order.
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float ex = (float)Math.Asin(Mathf.Clamp(2f * (w * x - y * z), -1f, 1f)) * Mathf.Rad2Deg;
+				float ey = Mathf.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y)) * Mathf.Rad2Deg;
+				float ez = Mathf.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z)) * Mathf.Rad2Deg;
+				return new Vector3((ex + 360f) % 360f, (ey + 360f) % 360f, (ez + 360f) % 360f);
+			}
+		}
 	}
 
 	[Serializable]
@@ -129,6 +140,11 @@ namespace UnityEngine
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = ((target - current) % 360f + 360f) % 360f;
+			return delta > 180f ? delta - 360f : delta;
+		}
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{

@@ -25,7 +25,7 @@ namespace FenveRen.Core.Behaviours{
 		// Update is called once per frame
 		void FixedUpdate () {
 			// Plays a new step only after the previous clip has finished.
-			if (agent.isOnNavMesh && agent.remainingDistance > agent.stoppingDistance && !audioSource.isPlaying)
+			if (agent.isOnNavMesh && agent.remainingDistance > agent.stoppingDistance && audioSource != null && !audioSource.isPlaying)
 			{
 				this.PlayFootStepAudio();
 			}

@@ -30,9 +30,13 @@ namespace FenveRen.Core.Behaviours{
 		// Update is called once per frame
 		protected void Update () {
 			this.SetYFlip();
-			// These are quaternion components, each within −1 to 1.
-			this.rotationX = followTarget.transform.rotation.x;
-			this.rotationY = followTarget.transform.rotation.y;
+			if (this.followTarget == null)
+			{
+				return;
+			}
+			// Signed angles in degrees, each within −180 to 180.
+			this.rotationX = Mathf.DeltaAngle(0f, followTarget.transform.rotation.eulerAngles.x);
+			this.rotationY = Mathf.DeltaAngle(0f, followTarget.transform.rotation.eulerAngles.y);
 			
 			this.rotationY = Mathf.Clamp(this.rotationY, -rotateLimit, rotateLimit);
 			this.rotationX = Mathf.Clamp(this.rotationX, -rotateLimit, rotateLimit);

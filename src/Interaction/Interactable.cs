@@ -23,6 +23,7 @@ namespace FenveRen.Core.Interaction
         public NavMeshAgent playerAgent;
 
         private bool hasInteracted;
+        private Vector3 destination;
         
         protected GameObject indicatorObject;
         protected GameObject mapIndicatorObject;
@@ -46,14 +47,15 @@ namespace FenveRen.Core.Interaction
                 // The agent stops 2 units short, so it does not push into this object.
                 this.playerAgent.stoppingDistance = 2.0f;
                 this.playerAgent.destination = transform.position;
+                destination = this.playerAgent.destination;
             }
         }
 
         public virtual void Update()
         {
             // Runs at most once per MoveToInteraction, because hasInteracted is set after the
-            // first arrival.
-            if (hasInteracted == false && playerAgent != null)
+            // first arrival, and only while the agent still heads here.
+            if (hasInteracted == false && playerAgent != null && playerAgent.destination == destination)
             {
                 if (NavigationHelper.HasReachedDestination(playerAgent))
                 {

@@ -14,6 +14,8 @@ namespace FenveRen.Core.Managers
         private void Start()
         {
             loaderObject = Instantiate(loader.gameObject);
+            loader = loaderObject.GetComponent<Loader>();
+            loader.autoLoad = false;
 
             // Extra systems are added after the loader's own list, under the same parent
             // container.

@@ -78,7 +78,12 @@ namespace FenveRen.Core.Managers
 
         public float Progress()
         {
-            // Rounds up to a whole percent, e.g. 1 of 3 done gives 33.3, reported as 34.
+            // Rounds up to a whole percent, e.g. 1 of 3 done gives 33.3, reported as 34. An empty
+            // task list is complete.
+            if (count == 0)
+            {
+                return 100f;
+            }
             return Convert.ToSingle(Math.Ceiling((double)numberCompleted / count * 100));
         }
 

@@ -118,7 +118,8 @@ namespace FenveRen.Core.Quests
 
 			// if the quest is already complete, trigger completion event.
 			if (Completed) {
-				// The listener is added first, so this Invoke reaches Complete.
+				// It was completed and rewarded before, so Complete is not run again.
+				runComplete = true;
 				onComplete.Invoke ();
 			}
 		}

@@ -54,8 +54,8 @@ namespace FenveRen.Core.Schemes
 			// A saved config value overrides the inspector default. Convert.ToInt16 throws on
 			// non-numeric text or on values outside -32768..32767.
 			defaultIndex = Convert.ToInt16(Config.Instance.Get("START_VIEW_TYPE_INDEX", defaultIndex.ToString()));
-			// Listeners go on the prefab components in playTypes. Each further call adds another
-			// listener, so onUpdated would fire once per call made.
+			// Listeners go on the prefab components in playTypes; Init adds the one each instance
+			// uses.
 			SetEventListeners();
 			SetPlayType(defaultIndex);
         }
@@ -114,6 +114,11 @@ namespace FenveRen.Core.Schemes
             {
 				playTypeObject = Instantiate(playTypePrefab);
 				playType = playTypeObject.GetComponent<PlayType>();
+				// Listeners added to the prefabs are not copied to the instance.
+				if (playType != null)
+				{
+					playType.onInitialised.AddListener(onUpdated.Invoke);
+				}
 				// Load is not run here. The coroutine runs it at least one frame later, so
 				// GetCamera returns null until then.
 				SetVrMode();
@@ -128,10 +133,15 @@ namespace FenveRen.Core.Schemes
             if (playTypeObject != null)
             {
 				// Destroy is deferred to the end of the frame, so Unload still runs on a live
-				// component.
+				// component. A pending Load of the old play type is stopped.
 				Destroy(playTypeObject);
-				playType.Unload();
+				StopAllCoroutines();
+				if (playType != null)
+				{
+					playType.Unload();
+				}
 				playType = null;
+				playTypeObject = null;
 			}
 		}
 

@@ -89,8 +89,12 @@ namespace FenveRen.Core.Schemes
             if (schemeObject != null)
             {
 				Destroy(schemeObject);
-				scheme.Unload();
+				if (scheme != null)
+				{
+					scheme.Unload();
+				}
 				scheme = null;
+				schemeObject = null;
 			}
 		}
 

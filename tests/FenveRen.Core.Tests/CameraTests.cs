@@ -40,14 +40,13 @@ namespace FenveRen.Core.Tests
 		{
 			Game(PlayerModule());
 			var turn = new GameObject("Camera").AddComponent<RotateCameraBehaviour>();
-			turn.rotateLimit = 0.5f;
 			Transform player = PlayerObject().transform;
-			player.rotation = Quaternion.Euler(20, 30, 0);
+			player.rotation = Quaternion.Euler(20, -25, 0);
 			Run();
-			Assert.Equal(Quaternion.Euler(player.rotation.x, player.rotation.y, 0) * Vector3.forward, turn.transform.forward);
+			Near(Quaternion.Euler(20, -25, 0) * Vector3.forward, turn.transform.forward);
 			player.rotation = Quaternion.Euler(0, 90, 0);
 			Run();
-			Assert.Equal(Quaternion.Euler(0, 0.5f, 0) * Vector3.forward, turn.transform.forward);
+			Near(Quaternion.Euler(0, 30, 0) * Vector3.forward, turn.transform.forward);
 		}
 
 		[Fact]
@@ -55,6 +54,7 @@ namespace FenveRen.Core.Tests
 		{
 			var rig = new GameObject("Rig").AddComponent<RTSCam>();
 			rig.positionBoundX = new Vector2(-2f, 2f);
+			rig.rotationBoundY = new Vector2(-1f, 360f);
 			Transform camera = Child(rig.gameObject, "Camera").transform;
 			Fingers(Finger(TouchPhase.Moved, 960, 500, 100, 50));
 			Assert.Equal(new Vector3(1, 0, 0.5f), rig.transform.position);
@@ -66,6 +66,8 @@ namespace FenveRen.Core.Tests
 			Fingers(Finger(TouchPhase.Moved, 1500, 500, 0, 400), Finger(TouchPhase.Stationary, 500, 100));
 			Assert.Equal(Vector3.forward, rig.transform.forward);
 			Fingers(Finger(TouchPhase.Moved, 1500, 600, 0, 100), Finger(TouchPhase.Stationary, 500, 100));
+			Assert.Equal(Quaternion.Euler(0, -1.25f, 0) * Vector3.forward, rig.transform.forward);
+			Fingers(Finger(TouchPhase.Moved, 1500, 700, 0, 100), Finger(TouchPhase.Stationary, 500, 100));
 			Assert.Equal(Quaternion.Euler(0, -1.25f, 0) * Vector3.forward, rig.transform.forward);
 		}
 	}

@@ -148,6 +148,11 @@ namespace FenveRen.Core.Tests
 			npc.MoveToInteraction(agent);
 			Run();
 			Assert.Equal("Miller: Miller 1", Shown());
+			ReadThrough();
+			npc.MoveToInteraction(agent);
+			agent.destination = new Vector3(10, 0, 0);
+			Run(150);
+			Assert.Null(Shown());
 		}
 
 		[Fact]

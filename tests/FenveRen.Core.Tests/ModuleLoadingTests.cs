@@ -67,12 +67,15 @@ namespace FenveRen.Core.Tests
 		[Fact]
 		public void LoaderExtenderAddsItsSystemsUnderTheLoadersContainer()
 		{
-			GameObject loader = Module<Loader>(l => { l.autoLoad = false; l.systems = new List<GameObject> { Tagged("Weather") }; });
+			GameObject loader = Module<Loader>(l => l.systems = new List<GameObject> { Tagged("Weather") });
 			Game(Module<LoaderExtender>(e => { e.loader = loader.GetComponent<Loader>(); e.systems = new List<GameObject> { Tagged("Traffic") }; }));
 			Transform container = Found("Weather").transform.parent;
 			Assert.Equal("Systems", container.name);
 			Assert.Same(container, Found("Traffic").transform.parent);
 			Assert.Equal(2, container.childCount);
+			GameManager.GetInstance<LoaderExtender>().loader.Unload();
+			Run();
+			Assert.Null(Found("Weather"));
 		}
 
 		[Fact]

@@ -130,7 +130,7 @@ namespace FenveRen.Core.Tests
 		}
 
 		[Fact]
-		public void ClosingTheCompletedScreenAgainRewardsOnce()
+		public void ClosingTheCompletedScreenAgainOrLoadingAgainRewardsOnce()
 		{
 			Scene();
 			Quest quest = Thing(1);
@@ -141,6 +141,8 @@ namespace FenveRen.Core.Tests
 			Next();
 			quest.Interact();
 			Next();
+			Thing(1).data = quest.data;
+			Run();
 			Assert.Single(Inventory());
 			Assert.Equal(new[] { "You just got a reward from a quest!" }, Notes());
 		}
