@@ -8,7 +8,7 @@ namespace FenveRen.Core.Controllers{
 	[ExecuteInEditMode]
 	public class CameraController : MonoBehaviour {
 
-		public Vector3 playerCameraDistance = new Vector3(0, 0, 0);
+		public Vector3 playerCameraDistance = Vector3.zero;
 		protected Transform cameraTarget;
 		protected Camera camera;
 		public float zoomSpeed = 35f;

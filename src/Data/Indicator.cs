@@ -7,7 +7,7 @@ namespace FenveRen.Core.Data {
 	/// </summary>
 	public class Indicator : Model {
 		public GameObject prefab;
-		public Vector3 position = new Vector3(0f, 0f, 0f);
-		public Vector3 rotation = new Vector3(0f, 0f, 0f);
+		public Vector3 position = Vector3.zero;
+		public Vector3 rotation = Vector3.zero;
 	}	
 }

@@ -10,10 +10,10 @@ namespace FenveRen.Core.Interaction
     public class Indicator
     {
         public GameObject prefab;
-        public Vector3 position = new Vector3(0.0f, 0.0f, 0.0f);
+        public Vector3 position = Vector3.zero;
         /// <summary>
         /// Euler angles in degrees.
         /// </summary>
-        public Vector3 rotation = new Vector3(0.0f, 0.0f, 0.0f);
+        public Vector3 rotation = Vector3.zero;
     }
 }

@@ -8,9 +8,9 @@ namespace FenveRen.Core.Items
     public class Codex : MonoBehaviour
     {
         public GameObject canvasObject;
-        public Vector3 canvasSize = new Vector3(1.0f, 1.0f, 1.0f);
-        public Vector3 canvasPosition = new Vector3(0.0f, 0.0f, 0.0f);
-        public Vector3 canvasRotation = new Vector3(0f, 0f, 0f);
+        public Vector3 canvasSize = Vector3.one;
+        public Vector3 canvasPosition = Vector3.zero;
+        public Vector3 canvasRotation = Vector3.zero;
 
         private GameObject canvas;
         private Canvas canvasComponent;

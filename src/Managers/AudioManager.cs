@@ -67,7 +67,7 @@ namespace FenveRen.Core.Managers
 		public void SetHolder()
         {
 			audioHolder = new GameObject(audioHolderName);
-			audioHolder.transform.position = new Vector3(0, 0, 0);
+			audioHolder.transform.position = Vector3.zero;
         }
 
 		/// <summary>

@@ -72,7 +72,7 @@ namespace FenveRen.Core.Managers
             actionIndicator = Instantiate(marker);
             actionIndicator.SetActive(false);
             actionIndicator.transform.SetParent(parent);
-            actionIndicator.transform.localPosition = new Vector3(0, 0, 0);
+            actionIndicator.transform.localPosition = Vector3.zero;
         }
 
         public bool IsTarget(Interactable target)
