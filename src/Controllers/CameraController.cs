@@ -23,7 +23,7 @@ namespace FenveRen.Core.Controllers{
 		void Update () {
 			if(this.cameraTarget != null){
     			// Fixed offset with no smoothing; the camera keeps the target's exact motion.
-    			this.transform.position = new Vector3(this.cameraTarget.position.x, this.cameraTarget.position.y, this.cameraTarget.position.z) + this.playerCameraDistance;
+    			this.transform.position = this.cameraTarget.position + this.playerCameraDistance;
 			}
 		}
 

@@ -34,7 +34,7 @@ namespace FenveRen.Core.Managers
         public void Update()
         {
             // Completed tasks are recounted from scratch every frame rather than accumulated.
-            var numberCompleted = 0;
+            numberCompleted = 0;
 
             foreach (var task in tasks)
             {
@@ -43,8 +43,6 @@ namespace FenveRen.Core.Managers
                     numberCompleted++;
                 }
             }
-
-            this.numberCompleted = numberCompleted;
 
             // The loaded flag makes onCompleted fire only once. An empty task list counts as
             // completed on the first frame.

@@ -80,8 +80,7 @@ namespace FenveRen.Core.Notifications
 				UINotification notification = Get(type);
 				// A first Add leaves Count at 0 with no suffix. The second makes it 1, so the text
 				// ends "+1"; the third shows "+2". The number counts repeats, not the total.
-				int count = notification.Count + 1;
-				notification.Count = count;
+				notification.Count++;
 				// Initialise leaves the timer alone, so the entry still expires counted from when
 				// it was first created.
 				notification.Initialise();

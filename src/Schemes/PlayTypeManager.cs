@@ -219,7 +219,7 @@ namespace FenveRen.Core.Schemes
 				if (pivot != null)
                 {
 					pivot.localPosition = position;
-					pivot.localRotation = Quaternion.Euler(rotation.x, rotation.y, rotation.z);
+					pivot.localRotation = Quaternion.Euler(rotation);
                 }
 			}
 			ToggleCameraFollow(cameraFollow);
