@@ -93,14 +93,11 @@ public class RTSCam : MonoBehaviour
                     transform.Translate(0, pos.y * -movementSpeed, 0); 
 
                     //Zooming in and out
-                    Vector2 zeroToTouchPos = (zeroTouch.position- zeroTouch.deltaPosition); //Finger 0 based on its delta position
-                    Vector2 oneTouchPos = (oneTouch.position - oneTouch.deltaPosition); //Finger 1 based on its delta position
-                    // This is the spacing of the two fingers in the previous frame, found by
-                    // subtracting each finger's delta from its position. The next line is the
-                    // spacing now.
-                    float currentDistance = (zeroToTouchPos - oneTouchPos).magnitude; //The Magnitude between 0 and 1 finger
-                    float originalDistance = (zeroTouch.position - oneTouch.position).magnitude; //The Magnitude between 0 and 1 finger
-                    float distancePinched = currentDistance - originalDistance; //the Pinch distance used to calculate how much to zoom in
+                    Vector2 zeroTouchPreviousPos = (zeroTouch.position- zeroTouch.deltaPosition); //Finger 0 based on its delta position
+                    Vector2 oneTouchPreviousPos = (oneTouch.position - oneTouch.deltaPosition); //Finger 1 based on its delta position
+                    float previousDistance = (zeroTouchPreviousPos - oneTouchPreviousPos).magnitude; //The Magnitude between 0 and 1 finger
+                    float currentDistance = (zeroTouch.position - oneTouch.position).magnitude; //The Magnitude between 0 and 1 finger
+                    float distancePinched = previousDistance - currentDistance; //the Pinch distance used to calculate how much to zoom in
 
                     // Spreading the fingers makes distancePinched negative, so the camera moves
                     // along its forward axis. For example, 200 px apart last frame and 260 px now
